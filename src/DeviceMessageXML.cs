@@ -236,11 +236,7 @@ namespace SyneLin
 
                 private MetadataStreamVideoAnalyticsFrameObjectAppearance appearanceField;
 
-                /// <summary>
-                /// Read as a byte, so an ObjectId above 255 or below zero fails the whole frame,
-                /// and DeserializeXml then returns null.
-                /// </summary>
-                private byte objectIdField;
+                private int objectIdField;
 
                 private string typeField;
 
@@ -257,7 +253,7 @@ namespace SyneLin
                 }
 
                 [XmlAttribute]
-                public byte ObjectId
+                public int ObjectId
                 {
                     get
                     {
@@ -950,13 +946,9 @@ namespace SyneLin
                     /// </summary>
                     private DateTime dateTimeField;
 
-                    /// <summary>
-                    /// The subtotals are bytes, so a bucket count above 255 makes deserialization
-                    /// throw, and DeserializeXml then returns null for the whole page.
-                    /// </summary>
-                    private byte insideSubtotalField;
+                    private int insideSubtotalField;
 
-                    private byte outsideSubtotalField;
+                    private int outsideSubtotalField;
                     [XmlAttribute]
                     public DateTime DateTime
                     {
@@ -971,7 +963,7 @@ namespace SyneLin
                     }
 
                     [XmlAttribute]
-                    public byte InsideSubtotal
+                    public int InsideSubtotal
                     {
                         get
                         {
@@ -984,7 +976,7 @@ namespace SyneLin
                     }
 
                     [XmlAttribute]
-                    public byte OutsideSubtotal
+                    public int OutsideSubtotal
                     {
                         get
                         {
