@@ -1073,11 +1073,7 @@ namespace SyneLin
 
                     private byte channelField;
 
-                    /// <summary>
-                    /// The element name is PlanID, taken from the property name. The backing field
-                    /// name has no effect on the XML.
-                    /// </summary>
-                    private byte PlanIDField;
+                    private byte planIDField;
 
                     public string StartTime
                     {
@@ -1131,11 +1127,11 @@ namespace SyneLin
                     {
                         get
                         {
-                            return this.PlanIDField;
+                            return this.planIDField;
                         }
                         set
                         {
-                            this.PlanIDField = value;
+                            this.planIDField = value;
                         }
                     }
                 }
