@@ -1446,7 +1446,7 @@ namespace SyneLin
                     return textWriter.ToString();
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return string.Empty;
             }
@@ -1471,7 +1471,7 @@ namespace SyneLin
                     return serializer.Deserialize(reader);
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return null;
             }
