@@ -741,16 +741,14 @@ namespace SyneLin
             public static string GetDateTimeString(DateTime dt)
             {
                 string datetime_str = "{0}-{1}-{2}T{3}:{4}:{5}Z";
-                string dt_tostring = string.Empty;
                 // The year is not padded, so years below 1000 come out with fewer than four
                 // digits.
-                dt_tostring = string.Format(datetime_str, dt.Year,
+                return string.Format(datetime_str, dt.Year,
                     (dt.Month < 10 ? "0" + dt.Month.ToString() : dt.Month.ToString()),
                     (dt.Day < 10 ? "0" + dt.Day.ToString() : dt.Day.ToString()),
                     (dt.Hour < 10 ? "0" + dt.Hour.ToString() : dt.Hour.ToString()),
                     (dt.Minute < 10 ? "0" + dt.Minute.ToString() : dt.Minute.ToString()),
                     (dt.Second < 10 ? "0" + dt.Second.ToString() : dt.Second.ToString()));
-                return dt_tostring;
             }
         }
         #endregion
